@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition
+    {
+        /// <summary>
+        /// Only two placements; Top is the default value 0.
+        /// </summary>
+        Top,
+        Bottom
+    }
+}
