@@ -30,6 +30,7 @@ public class PlayerController : MonoBehaviour {
 	int levelNumber = 1;
 	public GameObject FallingLeaves;
 	public GameObject HitParticle;
+	public string LeaderboardID;				//leaderboard the best score is reported to
 
 
 	/// <summary>
@@ -318,6 +319,7 @@ public class PlayerController : MonoBehaviour {
 
 	void OnScore()
 	{
+		Social.localUser.Authenticate(ProcessAuthentication);
 	}
 	/// <summary>
 	/// The leaderboard opens only after a successful sign-in; a failure is just logged.
@@ -327,6 +329,7 @@ public class PlayerController : MonoBehaviour {
 		if (success) 
 		{
 			Debug.Log ("Authenticated, checking achievements");
+			ReportScore (PlayerPrefs.GetInt("Score"), LeaderboardID);		//best score kept by gameOver
 			Social.ShowLeaderboardUI();
 		} 
 		else 
