@@ -267,13 +267,12 @@ namespace UnityEngine
 		}
 	}
 
+	// nothing draws, so a rotation holds no angles
 	public struct Quaternion
 	{
-		public Vector3 eulerAngles;
-
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			return new Quaternion { eulerAngles = new Vector3(x, y, z) };
+			return new Quaternion();
 		}
 	}
 
